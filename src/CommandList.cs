@@ -103,7 +103,7 @@ using System.Xml.Serialization;
                     return;
                 // Unknown commands are never stored, so Validate and the enumerator never see
                 // them.
-                if (cmd.Type == CommandType.Unknown)
+                if (cmd.Type == CommandType.Nothing)
                     return;
 
                 _cmdList.Add(cmd);

@@ -109,6 +109,32 @@ namespace KaltgasTool {
             /// Full loop parameters for Set 2
             /// </summary>
             RegelparameterSet2 = 0x3014,
+
+            // The names Controller uses, for the registers above and for those of the
+            // Leistungssteller, which it reads and writes on slave 11.
+            Pro = ParametersatzUmschaltung,
+            ParameterCPr = ParameterCprAnalogSelector,
+            SetPointVal = SollwertW1,
+            ParameterSpl = ParameterSplSph,
+            InputParameters = ParameterInp12,
+            AnalogInputValueW = Analogeingang1Temp,
+            AnalogInputValueW2 = Analogeingang2Temp,
+            DigitalOutputsW1_W10 = Binaerausgaenge1Bis10,
+            /// <summary>
+            /// Reads 0x8000, bit 15 alone, while autotune runs.
+            /// </summary>
+            RelaisOutputUtoOpr = ReglerStatus,
+            /// <summary>
+            /// Carries the autotune start and stop bits.
+            /// </summary>
+            AdvancedFunction = BinaerfunktionenRegler,
+            AutotuneParameterSetOffset1 = RegelparameterSet1,
+            AutotuneParameterSetOffset2 = RegelparameterSet2,
+            JetValue = Leistungssteller.Register.Jet,
+            JetComputer = Leistungssteller.Register.ComputerJet,
+            OnOffSwitch = Leistungssteller.Register.Masterrelais,
+            AlarmAcknowledgment = Leistungssteller.Register.Hilfsrelais,
+            GrenzwertAlarm = Leistungssteller.Register.Grenzwertalarm,
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using KaltgasTool.Properties;
 using log4net;
-using NModbus.Data;
 using NModbus.Serial;
 using ZedGraph;
 
@@ -1011,7 +1010,7 @@ namespace KaltgasTool {
             Logger.Log.InfoFormat(Resources.DebugControllerStart);
             parseControllerCmds();
             var error = _commands.Validate();
-            if (error.ErrorNo != ValidationError.ValidationErrorNumber.NoError) {
+            if (error.ErrorNo != ValidationError.Error.None) {
                 redrawGridSelection();
                 MessageBox.Show(error.Message,
                     Resources.KaltgasTool, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1151,7 +1150,7 @@ namespace KaltgasTool {
         /// </summary>
         private void prepareCommandListDisplay() {
             controlGrid.Rows.Clear();
-            foreach (var cmd in _commands) {
+            foreach (Command cmd in _commands) {
                 var rowdata = new[] {
                     cmd.ToString(),
                     float.IsNaN(cmd.Temp) ? string.Empty : cmd.Temp.ToString(CultureInfo.CurrentCulture),
