@@ -900,7 +900,7 @@ namespace KaltgasTool
                 if (readEepromSphMax != null) {
                     // Only the exact high-byte pattern E8 counts as no-chamber. A missing reply
                     // means no chamber, and an exception means chamber.
-                    return (readEepromSphMax & 0xFF00) == 60928; //E8 00
+                    return (readEepromSphMax & 0xFF00) == 0xE800; //E8 00
                 }
                 return true; //assume no chamber
             } catch {
@@ -917,7 +917,7 @@ namespace KaltgasTool
 
             // The SPH maximum in the low byte is kept, and the high byte is set to the flag
             // pattern or cleared.
-            var newValue = (ushort)((readEepromSphMax & 0xFF) + (enable ? 60928 : 0)); //E8 00
+            var newValue = (ushort)((readEepromSphMax & 0xFF) + (enable ? 0xE800 : 0)); //E8 00
             _mbus.WriteInt(65, newValue, 11);
             return true;
         }
