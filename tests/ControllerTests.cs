@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Threading;
+using NModbus;
+using Xunit;
+
+namespace KaltgasTool.Tests
+{
+    /// <summary>
+    /// Controller and Device against the device stand-in, as the program builds them.
+    /// </summary>
+    public class ControllerTests
+    {
+        private static Controller Connect(string port) => new Controller(port, 9600, 8, 0, 1);
+
+        [Fact]
+        public void PollingReadsTheDevice()
+        {
+            using (var device = new StandIn()) {
+                var controller = Connect(device.Port);
+                Assert.True(controller.IsFound);
+                Assert.Equal(21.5f, controller.Analogeingang1);
+                Assert.Equal(18.25f, controller.Analogeingang2);
+                Assert.Equal(20f, controller.Sollwert);
+            }
+        }
+
+        [Fact]
+        public void SetpointLandsInItsRegister()
+        {
+            using (var device = new StandIn()) {
+                var controller = Connect(device.Port);
+                controller.Sollwert = -42.5f;
+                Assert.Contains(device.Lines, l => l == "slave 1 function 16 write 0x3100: 0x0000 0xC22A");
+            }
+        }
+
+        [Fact]
+        public void WithoutDeviceTheFallbacksShow()
+        {
+            var controller = Connect(Ui.NoDevice);
+            Assert.False(controller.IsFound);
+            Assert.Equal(44f, controller.Analogeingang1);
+            Assert.Equal(42f, controller.Analogeingang2);
+            Assert.True(controller.IsPower);
+            Assert.False(controller.IsAlarm);
+        }
+
+        /// <summary>
+        /// EEPROM word 65 of slave 11: the SPH maximum in the low byte, the no-chamber flag 0xE8 in
+        /// the high byte; each write keeps the other byte.
+        /// </summary>
+        [Fact]
+        public void EepromWordKeepsBothFields()
+        {
+            var values = Path.GetTempFileName();
+            File.WriteAllText(values, "11 65 word 0xE8C8\n");
+            using (var device = new StandIn(values)) {
+                var controller = Connect(device.Port);
+                Assert.True(controller.ReadEepromIsModeNoChamber());
+                Assert.Equal((ushort) 200, controller.ReadEepromSphMax());
+
+                Assert.False(controller.WriteEepromSphMax(300));
+                Assert.True(controller.WriteEepromSphMax(150));
+                Assert.Equal((ushort) 0xE896, device.Register(11, 65));
+
+                Assert.True(controller.WriteEepromIsModeNoChamber(false));
+                Assert.Equal((ushort) 0x0096, device.Register(11, 65));
+                Assert.False(controller.ReadEepromIsModeNoChamber());
+            }
+            File.Delete(values);
+        }
+
+        private class NoMaster : IModbusSerialMaster
+        {
+            public ushort[] ReadInputRegisters(byte slaveAddress, ushort startAddress, ushort numberOfPoints) => throw new NotSupportedException();
+            public void WriteSingleRegister(byte slaveAddress, ushort registerAddress, ushort value) => throw new NotSupportedException();
+            public void WriteMultipleRegisters(byte slaveAddress, ushort startAddress, ushort[] data) => throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Parameter floats keep their bytes swapped in each word, low word first; a parameter byte
+        /// replaces the high byte (byteZero) or the low byte of its word.
+        /// </summary>
+        [Fact]
+        public void ParameterEncodings()
+        {
+            var device = new Device(new NoMaster());
+            var block = new ushort[2];
+            device.ModifyParameterFloat(ref block, 0, BitConverter.ToSingle(BitConverter.GetBytes(0x56781234), 0));
+            Assert.Equal(new ushort[] {0x3412, 0x7856}, block);
+            device.ModifyParameterFloat(ref block, 0, -196f);
+            Assert.Equal(-196f, device.ParseParameterFloat(block[0], block[1]));
+
+            var word = new ushort[] {0x1234};
+            device.ModifyParameterByte(ref word, 0, true, 0xAB);
+            Assert.Equal(0xAB34, word[0]);
+            device.ModifyParameterByte(ref word, 0, false, 0xCD);
+            Assert.Equal(0xABCD, word[0]);
+        }
+    }
+}
