@@ -532,7 +532,7 @@ namespace KaltgasTool {
                     doSaveLogFile();
                     break;
                 default:
-                    statusLine.Text = Resources.Ready;
+                    statusLine.Text = _controller.IsFound ? Resources.Ready : Resources.NoControllerFoundPleaseChangeSerialPortSettings;
                     break;
             }
         }
