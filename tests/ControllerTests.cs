@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using System.Threading;
+using System.Linq;
 using NModbus;
 using Xunit;
 
@@ -31,7 +31,7 @@ namespace KaltgasTool.Tests
             using (var device = new StandIn()) {
                 var controller = Connect(device.Port);
                 controller.Sollwert = -42.5f;
-                Assert.Contains(device.Lines, l => l == "slave 1 function 16 write 0x3100: 0x0000 0xC22A");
+                StandIn.Until(() => device.Lines.Any(l => l == "slave 1 function 16 write 0x3100: 0x0000 0xC22A"), "the setpoint write");
             }
         }
 
@@ -62,10 +62,10 @@ namespace KaltgasTool.Tests
 
                 Assert.False(controller.WriteEepromSphMax(300));
                 Assert.True(controller.WriteEepromSphMax(150));
-                Assert.Equal((ushort) 0xE896, device.Register(11, 65));
+                Assert.Equal((ushort) 0xE896, device.Await(11, 65, 0xE896));
 
                 Assert.True(controller.WriteEepromIsModeNoChamber(false));
-                Assert.Equal((ushort) 0x0096, device.Register(11, 65));
+                Assert.Equal((ushort) 0x0096, device.Await(11, 65, 0x0096));
                 Assert.False(controller.ReadEepromIsModeNoChamber());
             }
             File.Delete(values);

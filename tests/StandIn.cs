@@ -73,6 +73,31 @@ namespace KaltgasTool.Tests
         }
 
         /// <summary>
+        /// The word at a register once it reads expected, or what it reads after five seconds: the
+        /// stand-in's lines reach the test a little after the program got its reply.
+        /// </summary>
+        public ushort? Await(byte slave, int address, ushort expected)
+        {
+            ushort? value = null;
+            Wait(() => (value = Register(slave, address)) == expected);
+            return value;
+        }
+
+        public float? AwaitFloat(int address, float expected)
+        {
+            float? value = null;
+            Wait(() => (value = Float(address)) == expected);
+            return value;
+        }
+
+        private static void Wait(Func<bool> condition)
+        {
+            try {
+                Until(condition, "", 5000);
+            } catch (TimeoutException) { }
+        }
+
+        /// <summary>
         /// The float at a register pair, low word first as the controller keeps it.
         /// </summary>
         public float? Float(int address)

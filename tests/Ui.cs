@@ -63,17 +63,27 @@ namespace KaltgasTool.Tests
 
         /// <summary>
         /// Runs action while a timer on this thread hands each modal dialog that opens to answer.
+        /// An exception in answer closes the dialog and is thrown once action returns.
         /// </summary>
         public static void Answering(Action<Form> answer, Action action)
         {
+            Exception failure = null;
             using (var timer = new Timer {Interval = 200}) {
                 timer.Tick += (sender, e) => {
                     foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray()) {
-                        answer(form);
+                        try {
+                            answer(form);
+                        } catch (Exception ex) {
+                            failure = failure ?? ex;
+                            form.Close();
+                        }
                     }
                 };
                 timer.Start();
                 action();
+            }
+            if (failure != null) {
+                throw new InvalidOperationException("Answering a dialog failed", failure);
             }
         }
 
