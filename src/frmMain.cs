@@ -224,6 +224,18 @@ namespace KaltgasTool {
 
             // Refreshes the grid from _commands even when no file was loaded.
             prepareCommandListDisplay();
+
+            // Mono's DataGridView raises no RowValidating and RowValidated, so a change of the
+            // current row runs both handlers for the row left. Under .NET they have run already,
+            // and running them again gives the same result.
+            var rowLeft = -1;
+            controlGrid.CurrentCellChanged += (sender, e) => {
+                if (rowLeft >= 0 && rowLeft != controlGrid.CurrentCellAddress.Y && rowLeft < controlGrid.Rows.Count) {
+                    ControlGridRowValidating(controlGrid, new DataGridViewCellCancelEventArgs(0, rowLeft));
+                    ControlGridValidated(controlGrid, new DataGridViewCellEventArgs(0, rowLeft));
+                }
+                rowLeft = controlGrid.CurrentCellAddress.Y;
+            };
         }
 
         private void setupGraph() {

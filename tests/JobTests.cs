@@ -97,16 +97,15 @@ namespace KaltgasTool.Tests
             using (var form = Ui.MainWindow(Ui.NoDevice)) {
                 var grid = ProgramGrid(form);
                 var hold = grid.Rows.Add(Resources.Hold, "20", "10", "50");
-                var holdCheck = new DataGridViewCellCancelEventArgs(0, hold);
-                Ui.Call(form, "ControlGridRowValidating", grid, holdCheck);
-                Assert.True(holdCheck.Cancel);
-                Assert.Equal(Resources.HoldCommandOnlyAcceptsTimeValue, grid.Rows[hold].ErrorText);
-
                 var set = grid.Rows.Add(Resources.SetAbsolute, "20", "", "50");
-                var setCheck = new DataGridViewCellCancelEventArgs(0, set);
-                Ui.Call(form, "ControlGridRowValidating", grid, setCheck);
-                Assert.False(setCheck.Cancel);
+                grid.CurrentCell = grid.Rows[hold].Cells[2];
+                grid.CurrentCell = grid.Rows[set].Cells[2];
+                Assert.Equal(Resources.HoldCommandOnlyAcceptsTimeValue, grid.Rows[hold].ErrorText);
+                Assert.Equal(string.Empty, grid.Rows[hold].Cells[1].Value);
+
+                grid.CurrentCell = grid.Rows[hold].Cells[2];
                 Assert.Equal(string.Empty, grid.Rows[set].ErrorText);
+                Assert.Equal(2, Ui.Get<Commands>(form, "_commands").Count);
             }
         }
 
