@@ -739,6 +739,10 @@ namespace KaltgasTool
                 }
                 IsFound = true;
                 _isCryoIsSet = false;
+                // The new device is polled at once, so that cryo detection reads its input 2
+                // rather than the fallbacks, and the blocks cached before are read again.
+                _parameterAlreadyRead = false;
+                updateValues();
                 using (new Device.ParameterPage(_mbus)) {
                     // Only the SPL/SPH block is read here. The other cached blocks load lazily
                     // through readParameter.

@@ -47,6 +47,23 @@ namespace KaltgasTool.Tests
         }
 
         /// <summary>
+        /// A port chosen later, as the Settings dialog does, is polled at once and its parameters
+        /// read anew, so the cryo dongle is found and prepared.
+        /// </summary>
+        [Fact]
+        public void NewPortIsPolledAndCryoPrepared()
+        {
+            var controller = Connect(Ui.NoDevice);
+            Assert.Equal(-180f, controller.ParameterSpl);
+            using (var device = new StandIn("cryo.txt")) {
+                controller.Init(device.Port, 9600, 8, 0, 1);
+                Assert.Equal(319f, controller.Analogeingang2);
+                Assert.True(controller.IsCryo);
+                Assert.Equal((ushort) 0x0104, device.Await(1, 0x3800, 0x0104));
+            }
+        }
+
+        /// <summary>
         /// EEPROM word 65 of slave 11: the SPH maximum in the low byte, the no-chamber flag 0xE8 in
         /// the high byte; each write keeps the other byte.
         /// </summary>
