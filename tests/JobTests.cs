@@ -55,10 +55,13 @@ namespace KaltgasTool.Tests
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port)) {
+                string range = null;
                 Ui.Answering(dialog => {
+                    range = Ui.Get<Label>(dialog, "fromToTemp").Text;
                     Ui.Get<TextBox>(dialog, "tempValue").Text = "-150";
                     Ui.Click(dialog, "BtnOkClick");
                 }, () => Ui.Click(form, "BtnSetClick"));
+                Assert.Equal("[-196 ... 200]", range);
                 Assert.Equal(-150f, device.AwaitFloat(0x3100, -150f));
             }
             using (var dialog = new FrmNewSetpoint(20, -196, 200)) {
