@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using KaltgasTool.Properties;
+using NModbus.Utility;
 using Xunit;
 using Label = System.Windows.Forms.Label;
 using Timer = System.Windows.Forms.Timer;
@@ -157,7 +158,7 @@ namespace KaltgasTool.Tests
                 }
                 Assert.Equal((ushort) 1, device.Await(11, 0x53, 1));
                 var setpoints = device.Writes(1, 0x3100).Skip(start)
-                    .Select(w => BitConverter.ToSingle(BitConverter.GetBytes((uint) (w[1] << 16 | w[0])), 0)).ToArray();
+                    .Select(w => ModbusUtility.GetSingle(w[1], w[0])).ToArray();
                 Assert.Equal(new[] {-195.33f, -194.67f, -194f}, setpoints.Select(s => (float) Math.Round(s, 2)).Take(3));
                 Assert.Equal(-194.0, setpoints.Last(), 3);
                 Assert.False(Controlling(form));

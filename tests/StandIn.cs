@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using NModbus.Utility;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -107,7 +108,7 @@ namespace KaltgasTool.Tests
             if (low == null || high == null) {
                 return null;
             }
-            return BitConverter.ToSingle(BitConverter.GetBytes((uint) (high.Value << 16 | low.Value)), 0);
+            return ModbusUtility.GetSingle(high.Value, low.Value);
         }
 
         /// <summary>
