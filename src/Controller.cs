@@ -300,6 +300,9 @@ namespace KaltgasTool
                 if (!value.HasValue || !IsFound) {
                     return;
                 }
+                if (_disuDisl == null) {
+                    readParameter();
+                }
                 // Byte index 1 is the high byte of the second word. The whole two-word block is
                 // then written back.
                 var values = BitConverter.GetBytes(_disuDisl[1]);
@@ -849,8 +852,7 @@ namespace KaltgasTool
                     using (new Device.ParameterPage(_mbus)) {
                         _disuDisl = _mbus.ReadBlock((ushort)JumoDTron.Register.ParameterDisuDisl, 2);
                         // If the first block is null, the method returns before the other blocks
-                        // and _sphMax are updated, yet the flag below is still set, so the other
-                        // caches stay as they were until UpdateParameterValues is called.
+                        // and _sphMax are updated, and the flag below stays unset.
                         if (_disuDisl == null) {
                             return;
                         }
@@ -862,7 +864,9 @@ namespace KaltgasTool
                     // to 200, which equals Maxtemp.
                     _sphMax = ReadEepromSphMax() ?? 200;
                 } catch {
+                    // The flag stays unset, so the next getter reads the blocks again.
                     _sphMax = 200;
+                    return;
                 }
             }
             _parameterAlreadyRead = true;

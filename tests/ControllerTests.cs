@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using NModbus;
 using Xunit;
 
@@ -84,6 +85,32 @@ namespace KaltgasTool.Tests
                 Assert.True(controller.WriteEepromIsModeNoChamber(false));
                 Assert.Equal((ushort) 0x0096, device.Await(11, 65, 0x0096));
                 Assert.False(controller.ReadEepromIsModeNoChamber());
+            }
+            File.Delete(values);
+        }
+
+        /// <summary>
+        /// A parameter read that failed while the device did not answer is tried again by the next
+        /// getter; the standard parameters read the blocks that no getter read yet.
+        /// </summary>
+        [Fact]
+        public void ParameterBlocksAreReadWhenNeeded()
+        {
+            var values = Path.GetTempFileName();
+            File.WriteAllText(values, "1 0x3800 word 0x0304 0x0000\n");
+            using (var device = new StandIn(values)) {
+                var controller = Connect(device.Port);
+                using (new TimerLock(null)) {
+                    device.Pause(true);
+                    Assert.Equal(200, controller.ParameterSphKgw);
+                    device.Pause(false);
+                    Thread.Sleep(200);
+                }
+                Assert.Equal(4, controller.ParameterDisl);
+
+                Connect(device.Port).SendDefaultParameters();
+                Assert.Equal((ushort) 0x0102, device.Await(1, 0x3800, 0x0102));
+                Assert.Equal((ushort) 0x0100, device.Await(1, 0x3801, 0x0100));
             }
             File.Delete(values);
         }

@@ -124,6 +124,14 @@ namespace KaltgasTool.Tests
                 .ToArray();
         }
 
+        /// <summary>
+        /// Stops the stand-in, so that requests go unanswered, or lets it go on.
+        /// </summary>
+        public void Pause(bool paused)
+        {
+            Process.Start("kill", (paused ? "-STOP " : "-CONT ") + _device.Id).WaitForExit();
+        }
+
         public static void Until(Func<bool> condition, string what, int timeoutMs = 10000)
         {
             var watch = Stopwatch.StartNew();
