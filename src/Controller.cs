@@ -316,7 +316,7 @@ namespace KaltgasTool
             }
         }
 
-        public int ParameterOut1
+        public int? ParameterOut1
         {
             get
             {
@@ -334,7 +334,7 @@ namespace KaltgasTool
             }
         }
 
-        public int ParameterOut2
+        public int? ParameterOut2
         {
             get
             {

@@ -293,7 +293,7 @@ namespace KaltgasTool {
         /// </summary>
         /// <param name="on">true for on-line operation, false for operating level</param>
         public void SwitchParameterPage(bool on) {
-            WriteInt((ushort) JumoDTron.Register.ParamaterPage, (ushort) (on ? 2 : 0));
+            WriteInt((ushort) JumoDTron.Register.ParamaterPage, (ushort) (on ? 2 : 1));
         }
 
         #endregion

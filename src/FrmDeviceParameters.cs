@@ -299,7 +299,7 @@ namespace KaltgasTool
             }
             using (new WaitCursor())
             {
-                _controller.ParameterOut1 = (int)cmboOut1.SelectedValue;
+                _controller.ParameterOut1 = (int?)cmboOut1.SelectedValue;
             }
         }
 
@@ -311,7 +311,7 @@ namespace KaltgasTool
             }
             using (new WaitCursor())
             {
-                _controller.ParameterOut2 = (int)cmboOut2.SelectedValue;
+                _controller.ParameterOut2 = (int?)cmboOut2.SelectedValue;
             }
         }
 

@@ -245,13 +245,13 @@ namespace KaltgasTool
 
         public void SwitchParameterPage(bool on)
         {
-            WriteInt(0x13, (ushort)(on ? 2 : 0));
+            WriteInt(0x13, (ushort)(on ? 2 : 1));
         }
 
 
         /// <summary>
         /// Keeps the parameter page switched on (register 0x13 = 2) for the lifetime of a using
-        /// block, and switches it off (0) on Dispose.
+        /// block, and switches back to the operating level (1) on Dispose.
         /// </summary>
         public class ParameterPage : IDisposable
         {

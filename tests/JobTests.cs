@@ -268,7 +268,21 @@ namespace KaltgasTool.Tests
                 Assert.Equal((ushort) 0x0102, device.Await(1, 0x3800, 0x0102));
                 Assert.Equal((ushort) 0xF042, device.Await(1, 0x300B, 0xF042));
                 Assert.True(check.Cancel);
+                Assert.Equal((ushort) 1, device.Await(1, 0x13, 1));
             }
+            var values = Path.GetTempFileName();
+            File.WriteAllText(values, "1 0x3618 word 0x0909\n");
+            using (var device = new StandIn(values))
+            using (var form = Ui.MainWindow(device.Port)) {
+                object out1 = 0;
+                Ui.Answering(dialog => {
+                    out1 = Ui.Get<ComboBox>(dialog, "cmboOut1").SelectedValue;
+                    dialog.Close();
+                }, () => Ui.Click(form, "DeviceParametersToolStripMenuItemClick"));
+                Assert.Null(out1);
+                Assert.Empty(device.Writes(1, 0x3618));
+            }
+            File.Delete(values);
         }
 
         [Fact]
