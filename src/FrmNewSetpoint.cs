@@ -12,7 +12,7 @@ namespace KaltgasTool {
         public FrmNewSetpoint(float currentValue, float minValue, float maxValue) {
             InitializeComponent();
             _theValue = currentValue;
-            tempValue.Text = _theValue.ToString(CultureInfo.InvariantCulture);
+            tempValue.Text = _theValue.ToString(CultureInfo.CurrentCulture);
             tempValue.Focus();
             fromToTemp.Text = string.Format("[{0} ... {1}]", minValue, maxValue);
             tempValue.Min = minValue;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -70,6 +71,16 @@ namespace KaltgasTool.Tests
                 Ui.Click(dialog, "BtnOkClick");
                 Assert.Equal(DialogResult.None, dialog.DialogResult);
                 Assert.False(dialog.IsDisposed);
+            }
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try {
+                using (var dialog = new FrmNewSetpoint(-50.5f, -196, 200)) {
+                    Ui.Click(dialog, "BtnOkClick");
+                    Assert.Equal(-50.5f, dialog.Value);
+                }
+            } finally {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 
