@@ -769,7 +769,6 @@ namespace KaltgasTool {
                 case DialogResult.No:
                     return true;
                 default:
-                    _status = ProgramStatus.Ready;
                     return false;
             }
         }

@@ -379,6 +379,18 @@ namespace KaltgasTool.Tests
                 Assert.Equal((ushort) 1, device.Await(11, 0x53, 1));
                 Assert.Equal((ushort) 1, device.Await(1, 0x74, 1));
             }
+            using (var device = new StandIn())
+            using (var form = Ui.MainWindow(device.Port)) {
+                ProgramGrid(form).Rows.Add(Resources.Hold, "", "300", "50");
+                Ui.Click(form, "BtnStartStopLogClick");
+                Ui.Click(form, "BtnRunControllerClick");
+                Ui.Tick(form);
+                var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                Ui.Answering(dialog => dialog.DialogResult = DialogResult.Cancel,
+                    () => Ui.Call(form, "frmMainClosing", form, closing));
+                Assert.True(closing.Cancel);
+                Assert.True(Controlling(form));
+            }
         }
     }
 }
