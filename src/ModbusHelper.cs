@@ -5,8 +5,8 @@ using Modbus.Utility;
 namespace KaltgasTool
 {
     /// <summary>
-    /// Device and slave fields are static, so the last constructed instance decides the device and
-    /// default slave for every instance.
+    /// Each instance keeps its own device and default slave; the last slave id is shared, as the
+    /// serial line is.
     /// </summary>
     public class ModbusHelper : IModbusHelper
     {
@@ -38,8 +38,8 @@ namespace KaltgasTool
 
 
 
-        private static IModbusSerialMaster _device;
-        private static byte _slaveId;
+        private IModbusSerialMaster _device;
+        private byte _slaveId;
         /// <summary>
         /// Starts at 0, so the first call to any slave other than 0 pauses.
         /// </summary>
