@@ -20,7 +20,7 @@ namespace KaltgasTool
 
         /// <summary>
         /// The timer is static, so every Controller instance shares one polling timer and one lock.
-        /// Dispose stops and disposes it for all of them.
+        /// Dispose stops it for all of them and takes this instance's handler off it.
         /// </summary>
         private static readonly Timer TimerDataAcquire = new Timer();
 
@@ -83,7 +83,9 @@ namespace KaltgasTool
         {
             get
             {
-                _isModeNoChamber = ReadEepromIsModeNoChamber();
+                using (new TimerLock(TimerDataAcquire)) {
+                    _isModeNoChamber = ReadEepromIsModeNoChamber();
+                }
                 return _isModeNoChamber;
             }
         }
@@ -657,7 +659,7 @@ namespace KaltgasTool
         {
             TimerDataAcquire.Enabled = false;
             TimerDataAcquire.Stop();
-            TimerDataAcquire.Dispose();
+            TimerDataAcquire.Elapsed -= timerHandler;
         }
 
         public bool PrepareParameters(bool isCryo)
@@ -698,8 +700,7 @@ namespace KaltgasTool
 
         /// <summary>
         /// All values are polled inside one TimerLock. If any read throws, fixed fallback values
-        /// are shown in place of live data, IsFound keeps its previous value, and input 1 mirrors
-        /// the setpoint.
+        /// are shown in place of live data, IsFound turns false, and input 1 mirrors the setpoint.
         /// </summary>
         private void updateValues()
         {
@@ -720,6 +721,7 @@ namespace KaltgasTool
                 IsFound = true;
             } catch {
                 Logger.Log.DebugFormat("Controller: updateValues Exception");
+                IsFound = false;
                 Analogeingang1 = _sollwertW1;
                 Analogeingang2 = 42;
                 _binaerausgaenge110 = 0;
