@@ -42,8 +42,8 @@ namespace KaltgasTool
             {
                 try
                 {
-                    MessageBox.Show(Resources.Fatal_Non_UI_KaltgasTool_Error,
-                        Resources.Could_not_write_the_error_to_the_event_log__Reason__ + ex.Message,
+                    MessageBox.Show(Resources.Could_not_write_the_error_to_the_event_log__Reason__ + ex.Message,
+                        Resources.Fatal_Non_UI_KaltgasTool_Error,
                         MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
                 finally
