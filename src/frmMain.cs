@@ -532,7 +532,7 @@ namespace KaltgasTool {
             }
 
             Text = _controller.IsFound
-                ? "KaltgasTool"
+                ? _controller.IsCryo ? Resources.CryoModeWindowTitle : "KaltgasTool"
                 : "KaltgasTool - DEMO: " + Resources.NoControllerFoundPleaseChangeSerialPortSettings;
 
             switch (_status) {
@@ -744,8 +744,8 @@ namespace KaltgasTool {
 
         private void enableSaveAndClearLog(bool enable) {
             btnClearLog.Enabled = enable;
-            btnSaveLog.Enabled = true;
-            mnuLogSave.Enabled = true;
+            btnSaveLog.Enabled = enable;
+            mnuLogSave.Enabled = enable;
             saveToolStripMenuItem1.Enabled = enable;
             mnuLogClear.Enabled = enable;
             clearToolStripMenuItem1.Enabled = enable;
