@@ -510,7 +510,6 @@ namespace KaltgasTool {
             }
 
             if (_controller.IsCryo) {
-                Text = Resources.CryoModeWindowTitle;
                 label1.Text = Resources.TempLabel;
                 label3.Enabled = false;
                 label3.Text = string.Empty;
