@@ -50,7 +50,7 @@ namespace KaltgasTool
             TimerDataAcquire.Elapsed += timerHandler;
             TimerDataAcquire.Interval = MainTimerInterval;
             try {
-                _mbus = new Device(DeviceFactory.Create(controllerPort, controllerBaudRate, controllerDataBits, controllerParity, controllerStopBits), 1);
+                _mbus = new Device(DeviceFactory.Create(controllerPort, controllerBaudRate, controllerDataBits, controllerParity, controllerStopBits), JumoDTron.ModBusAddress);
             } catch (ArgumentNullException) { }
             // Values are polled once before the timer starts, so the properties hold data or
             // fallbacks straight away. Because a failed port setup is swallowed, _mbus may be null
@@ -122,7 +122,7 @@ namespace KaltgasTool
         /// <summary>
         /// Bit mask 1 selects the first digital output as the heater.
         /// </summary>
-        public bool IsHeaterOn => bitTest(_binaerausgaenge110, 1);
+        public bool IsHeaterOn => bitTest(_binaerausgaenge110, JumoDTron.Binaerausgang1Mask);
 
         public int CPr
         {
@@ -188,12 +188,11 @@ namespace KaltgasTool
                 _computerJet = value;
                 using (new TimerLock(TimerDataAcquire)) {
                     try {
-                        _mbus.WriteInt((ushort)JumoDTron.Register.JetComputer, value ? (ushort)1 : (ushort)0, 11);
+                        _mbus.WriteInt((ushort)JumoDTron.Register.JetComputer, value ? (ushort)1 : (ushort)0, Leistungssteller.ModBusAddress);
                     } catch { }
                 }
-                // The 50 ms pause gives the controller time between this write and the next
-                // request.
-                Thread.Sleep(50);
+                // The pause gives the controller time between this write and the next request.
+                Thread.Sleep(Device.WaitControllerMs);
             }
         }
 
@@ -209,7 +208,7 @@ namespace KaltgasTool
                 _currentJet = value;
                 using (new TimerLock(TimerDataAcquire)) {
                     try {
-                        _mbus.WriteInt((ushort)JumoDTron.Register.JetValue, (ushort)_currentJet.GetValueOrDefault(), 11);
+                        _mbus.WriteInt((ushort)JumoDTron.Register.JetValue, (ushort)_currentJet.GetValueOrDefault(), Leistungssteller.ModBusAddress);
                     } catch { }
                 }
             }
@@ -223,7 +222,7 @@ namespace KaltgasTool
                 _power = value;
                 using (new TimerLock(TimerDataAcquire)) {
                     try {
-                        _mbus.WriteInt((ushort)JumoDTron.Register.OnOffSwitch, (ushort)(value ? 1 : 0), 11);
+                        _mbus.WriteInt((ushort)JumoDTron.Register.OnOffSwitch, (ushort)(value ? 1 : 0), Leistungssteller.ModBusAddress);
                     } catch { }
                 }
             }
@@ -237,7 +236,7 @@ namespace KaltgasTool
                 _alarm = value;
                 using (new TimerLock(TimerDataAcquire)) {
                     try {
-                        _mbus.WriteInt((ushort)JumoDTron.Register.AlarmAcknowledgment, (ushort)(value ? 1 : 0), 11);
+                        _mbus.WriteInt((ushort)JumoDTron.Register.AlarmAcknowledgment, (ushort)(value ? 1 : 0), Leistungssteller.ModBusAddress);
                     } catch { }
                 }
             }
@@ -711,11 +710,11 @@ namespace KaltgasTool
                     Analogeingang2 = _mbus.ReadFloat((ushort)JumoDTron.Register.AnalogInputValueW2);
                     _sollwertW1 = _mbus.ReadFloat((ushort)JumoDTron.Register.SetPointVal);
                     _binaerausgaenge110 = _mbus.ReadInt((ushort)JumoDTron.Register.DigitalOutputsW1_W10);
-                    _currentJet = _mbus.ReadInt((ushort)JumoDTron.Register.JetValue, 11);
-                    _computerJet = _mbus.ReadInt((ushort)JumoDTron.Register.JetComputer, 11) == 1;
-                    _power = _mbus.ReadInt((ushort)JumoDTron.Register.OnOffSwitch, 11) == 1;
-                    _alarm = _mbus.ReadInt((ushort)JumoDTron.Register.AlarmAcknowledgment, 11) == 1;
-                    _grenzwertAlarm = _mbus.ReadInt((ushort)JumoDTron.Register.GrenzwertAlarm, 11);
+                    _currentJet = _mbus.ReadInt((ushort)JumoDTron.Register.JetValue, Leistungssteller.ModBusAddress);
+                    _computerJet = _mbus.ReadInt((ushort)JumoDTron.Register.JetComputer, Leistungssteller.ModBusAddress) == 1;
+                    _power = _mbus.ReadInt((ushort)JumoDTron.Register.OnOffSwitch, Leistungssteller.ModBusAddress) == 1;
+                    _alarm = _mbus.ReadInt((ushort)JumoDTron.Register.AlarmAcknowledgment, Leistungssteller.ModBusAddress) == 1;
+                    _grenzwertAlarm = _mbus.ReadInt((ushort)JumoDTron.Register.GrenzwertAlarm, Leistungssteller.ModBusAddress);
                 }
                 // IsFound is only set after every read in the block has succeeded.
                 IsFound = true;
@@ -736,7 +735,7 @@ namespace KaltgasTool
         {
             using (new TimerLock(TimerDataAcquire)) {
                 try {
-                    _mbus = new Device(DeviceFactory.Create(controllerPort, controllerBaudRate, controllerDataBits, controllerParity, controllerStopBits), 1);
+                    _mbus = new Device(DeviceFactory.Create(controllerPort, controllerBaudRate, controllerDataBits, controllerParity, controllerStopBits), JumoDTron.ModBusAddress);
                     _sphMax = ReadEepromSphMax();
                 } catch {
                     IsFound = false;
@@ -878,26 +877,22 @@ namespace KaltgasTool
         {
             // EEPROM word 65 on unit 11 is shared: the low byte holds the SPH maximum and the high
             // byte holds the no-chamber flag.
-            var readEepromIsModeNoChamber = _mbus.ReadInt(65, 11);
-            if (readEepromIsModeNoChamber == null)
+            var eepromWord = _mbus.ReadInt((ushort)Leistungssteller.Register.Eeprom, Leistungssteller.ModBusAddress);
+            if (eepromWord == null)
                 return null;
 
             //Mask bits not used for value
-            var rawValue = readEepromIsModeNoChamber;
-            if (rawValue == null) {
-                return null;
-            }
-            return (ushort)(rawValue & 0xFF);
+            return (ushort)(eepromWord & 0xFF);
         }
 
         public bool WriteEepromSphMax(ushort value)
         {
-            var readEepromSphMax = _mbus.ReadInt(65, 11);
-            if ((readEepromSphMax != null) && (value <= 255)) {
+            var eepromWord = _mbus.ReadInt((ushort)Leistungssteller.Register.Eeprom, Leistungssteller.ModBusAddress);
+            if ((eepromWord != null) && (value <= 255)) {
                 // Only the low byte is replaced so the chamber flag in the high byte survives.
                 // Values above 255 are rejected instead of being truncated.
-                var newValue = (ushort)((readEepromSphMax & 0xFF00) + (value & 0xFF));
-                _mbus.WriteInt(65, newValue, 11);
+                var newValue = (ushort)((eepromWord & 0xFF00) + (value & 0xFF));
+                _mbus.WriteInt((ushort)Leistungssteller.Register.Eeprom, newValue, Leistungssteller.ModBusAddress);
                 return true;
             }
             return false;
@@ -906,11 +901,11 @@ namespace KaltgasTool
         public bool ReadEepromIsModeNoChamber()
         {
             try {
-                var readEepromSphMax = _mbus.ReadInt(65, 11);
-                if (readEepromSphMax != null) {
+                var eepromWord = _mbus.ReadInt((ushort)Leistungssteller.Register.Eeprom, Leistungssteller.ModBusAddress);
+                if (eepromWord != null) {
                     // Only the exact high-byte pattern E8 counts as no-chamber. A missing reply
                     // means no chamber, and an exception means chamber.
-                    return (readEepromSphMax & 0xFF00) == 0xE800; //E8 00
+                    return (eepromWord & 0xFF00) == 0xE800; //E8 00
                 }
                 return true; //assume no chamber
             } catch {
@@ -920,15 +915,15 @@ namespace KaltgasTool
 
         public bool WriteEepromIsModeNoChamber(bool enable)
         {
-            var readEepromSphMax = _mbus.ReadInt(65, 11);
-            if (readEepromSphMax == null) {
+            var eepromWord = _mbus.ReadInt((ushort)Leistungssteller.Register.Eeprom, Leistungssteller.ModBusAddress);
+            if (eepromWord == null) {
                 return false;
             }
 
             // The SPH maximum in the low byte is kept, and the high byte is set to the flag
             // pattern or cleared.
-            var newValue = (ushort)((readEepromSphMax & 0xFF) + (enable ? 0xE800 : 0)); //E8 00
-            _mbus.WriteInt(65, newValue, 11);
+            var newValue = (ushort)((eepromWord & 0xFF) + (enable ? 0xE800 : 0)); //E8 00
+            _mbus.WriteInt((ushort)Leistungssteller.Register.Eeprom, newValue, Leistungssteller.ModBusAddress);
             return true;
         }
 
