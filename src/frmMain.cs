@@ -336,15 +336,15 @@ namespace KaltgasTool {
 
         private static Command extractCommandRow(DataGridViewRow row) {
             var command = (string) row.Cells[0].Value;
-            var surtemp = (string) row.Cells[1].Value;
-            var suractiv = (string) row.Cells[2].Value;
-            var surjet = (string) row.Cells[3].Value;
+            var tempText = (string) row.Cells[1].Value;
+            var timeText = (string) row.Cells[2].Value;
+            var jetText = (string) row.Cells[3].Value;
 
             // Cell order is command, temp, time, jet. A failed parse leaves 0, so an empty temp
             // becomes 0 here, unlike parseTempValue.
-            float.TryParse(surtemp, out var temp);
-            long.TryParse(suractiv, out var time);
-            int.TryParse(surjet, out var jet);
+            float.TryParse(tempText, out var temp);
+            long.TryParse(timeText, out var time);
+            int.TryParse(jetText, out var jet);
 
             return new Command(command, temp, time, jet);
         }
@@ -1168,10 +1168,8 @@ namespace KaltgasTool {
                     cmd.Jet < 0 ? string.Empty : cmd.Jet.ToString(CultureInfo.CurrentCulture)
                 };
 
-                var correctRow = rowdata;
-
                 if (isAllowedCmd(cmd)) {
-                    controlGrid.Rows.Add(correctRow);
+                    controlGrid.Rows.Add(rowdata);
                 }
             }
 
@@ -1472,7 +1470,7 @@ namespace KaltgasTool {
                 int.TryParse(text, out jet);
             }
 
-            if (jet < 0 || jet > 100) {
+            if (jet < Controller.MinJet || jet > Controller.MaxJet) {
                 jet = -1;
             }
 
@@ -1823,12 +1821,12 @@ namespace KaltgasTool {
                                          Settings.Default.RoomTemp
                             ? _controller.Sollwert.GetValueOrDefault() - Settings.Default.RoomTempOffset
                             : _controller.Sollwert.GetValueOrDefault() + Settings.Default.RoomTempOffset,
-                        (long) Settings.Default.RoomTempTime, jet);
+                        Settings.Default.RoomTempTime, jet);
                 }
             }
             else {
                 setAbsoluteHeaterCmd(Settings.Default.RoomTemp,
-                    (long) Settings.Default.RoomTempTime, jet);
+                    Settings.Default.RoomTempTime, jet);
                 cmdTimer.Tag = string.Empty;
             }
         }
@@ -1970,7 +1968,7 @@ namespace KaltgasTool {
         private void setAbsoluteHeaterCmd(float temp) {
             _controller.IsControllingChamber = false;
             if (Math.Abs(temp - _controller.Sollwert.GetValueOrDefault()) > Settings.Default.SetAbsolutePrecision &&
-                temp >= -196 && temp <= _controller.ParameterSph) {
+                temp >= Controller.Mintemp && temp <= _controller.ParameterSph) {
                 _controller.Sollwert = temp;
             }
         }
@@ -1998,7 +1996,7 @@ namespace KaltgasTool {
             }
             _controller.IsControllingChamber = true;
             if (Math.Abs(temp - _controller.Sollwert.GetValueOrDefault()) > Settings.Default.SetAbsolutePrecision &&
-                temp > -196 && temp < _controller.ParameterSph) {
+                temp > Controller.Mintemp && temp < _controller.ParameterSph) {
                 _controller.Sollwert = temp;
             }
 
