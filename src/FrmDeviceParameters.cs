@@ -472,12 +472,13 @@ namespace KaltgasTool
         }
 
         /// <summary>
-        /// Returns the position of the first entry whose Value equals p. It returns -1 when p is
-        /// null or when there is no match, and -1 is the SelectedIndex meaning "no selection".
+        /// Returns the position of the first entry whose Value equals value. It returns -1 when
+        /// value is null or when there is no match, and -1 is the SelectedIndex meaning "no
+        /// selection".
         /// </summary>
-        private static int findIndexOfDisplaySelectors(IEnumerable<DisplaySelector> list, int? p)
+        private static int findIndexOfDisplaySelectors(IEnumerable<DisplaySelector> list, int? value)
         {
-            if (!p.HasValue)
+            if (!value.HasValue)
             {
                 return -1;
             }
@@ -485,7 +486,7 @@ namespace KaltgasTool
             var idx = 0;
             foreach (var displaySelector in list)
             {
-                if (displaySelector.Value == p)
+                if (displaySelector.Value == value)
                 {
                     return idx;
                 }

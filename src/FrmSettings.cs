@@ -35,13 +35,13 @@ namespace KaltgasTool {
             Properties.Settings.Default.TimeUnit = cmboTimeUnit.SelectedIndex;
             Properties.Settings.Default.ControllerPort = (string)cmboSerialPort.SelectedItem;
             Properties.Settings.Default.TempUnit = cmboTempUnit.SelectedIndex;
-            int val;
-            if (int.TryParse(txtDataLoggerInterval.Text, out val)) {
-                Properties.Settings.Default.DataloggerInterval = val;
+            int interval;
+            if (int.TryParse(txtDataLoggerInterval.Text, out interval)) {
+                Properties.Settings.Default.DataloggerInterval = interval;
             }
-            int val2;
-            if (int.TryParse(txtChamberSwitchingHysteresis.Text, out val2)) {
-                Properties.Settings.Default.ChamberSwitchHysteresis = val2;
+            int hysteresis;
+            if (int.TryParse(txtChamberSwitchingHysteresis.Text, out hysteresis)) {
+                Properties.Settings.Default.ChamberSwitchHysteresis = hysteresis;
             }
             Properties.Settings.Default.Save();
         }
@@ -73,10 +73,10 @@ namespace KaltgasTool {
         }
 
         /// <summary>
-        /// 27 is the Escape key code; the dialog closes without saving.
+        /// Escape closes the dialog without saving.
         /// </summary>
         void closeFormOnEscapeKey(int keyNum) {
-            if (keyNum == 27) {
+            if (keyNum == (int) Keys.Escape) {
                 Close();
             }
         }
