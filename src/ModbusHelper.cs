@@ -245,7 +245,7 @@ namespace KaltgasTool
 
         public void SwitchParameterPage(bool on)
         {
-            WriteInt(0x13, (ushort)(on ? 2 : 1));
+            WriteInt((ushort)JumoDTron.Register.ParamaterPage, (ushort)(on ? 2 : 1));
         }
 
 
