@@ -30,7 +30,7 @@ namespace KaltgasTool.Tests
             Ui.Get<FrmMain.ProgramStatus>(form, "_status") == FrmMain.ProgramStatus.Controlling;
 
         [Fact]
-        public void J01_StartShowsTheDeviceAndWithoutOneSaysDemo()
+        public void StartShowsTheDeviceAndWithoutOneSaysDemo()
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port)) {
@@ -53,7 +53,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J02_NewSetpointReachesTheDevice()
+        public void NewSetpointReachesTheDevice()
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port)) {
@@ -85,7 +85,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J03_ManualControlsReachTheDevice()
+        public void ManualControlsReachTheDevice()
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port)) {
@@ -107,7 +107,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J04_RowValidationFollowsTheCommand()
+        public void RowValidationFollowsTheCommand()
         {
             using (var form = Ui.MainWindow(Ui.NoDevice)) {
                 var grid = ProgramGrid(form);
@@ -125,9 +125,9 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J05_ProgramFileGivenAsArgumentFillsTheGrid()
+        public void ProgramFileGivenAsArgumentFillsTheGrid()
         {
-            var file = Path.Combine(Path.GetTempPath(), "kaltgastool-j05.ct4");
+            var file = Path.Combine(Path.GetTempPath(), "kaltgastool-program.ct4");
             var other = Path.ChangeExtension(file, ".xml");
             var commands = new Commands();
             commands.Add(new Command(CommandType.SetAbsolute, 20, 10, 50));
@@ -148,7 +148,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J06_ProgramRunsStepByStepAndEndsInAlarm()
+        public void ProgramRunsStepByStepAndEndsInAlarm()
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port)) {
@@ -185,10 +185,10 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J07_LogRowsAreSavedWithHeader()
+        public void LogRowsAreSavedWithHeader()
         {
             var interval = Settings.Default.DataloggerInterval;
-            var file = Path.Combine(Path.GetTempPath(), "kaltgastool-j07.log");
+            var file = Path.Combine(Path.GetTempPath(), "kaltgastool-data.log");
             Settings.Default.DataloggerInterval = 1;
             try {
                 using (var form = Ui.MainWindow(Ui.NoDevice)) {
@@ -210,7 +210,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J08_GraphGainsPointsAndIsErased()
+        public void GraphGainsPointsAndIsErased()
         {
             using (var form = Ui.MainWindow(Ui.NoDevice)) {
                 var curves = Ui.Get<ZedGraph.ZedGraphControl>(form, "zg1").GraphPane.CurveList;
@@ -225,7 +225,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J09_SettingsRefuseAWrongIntervalAndSaveOnOk()
+        public void SettingsRefuseAWrongIntervalAndSaveOnOk()
         {
             var stored = (Settings.Default.ControllerPort, Settings.Default.DataloggerInterval);
             using (var form = Ui.MainWindow(Ui.NoDevice))
@@ -248,7 +248,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J10_DeviceParametersAreReadAndWritten()
+        public void DeviceParametersAreReadAndWritten()
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port)) {
@@ -297,11 +297,11 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J11_AutotuneSetSavedAndLoadedWritesTheSameValues()
+        public void AutotuneSetSavedAndLoadedWritesTheSameValues()
         {
             var values = Path.GetTempFileName();
             File.WriteAllText(values, "1 0x3000 float 12.5\n1 0x3004 word 30 240\n1 0x3014 float 7.25\n");
-            var file = Path.Combine(Path.GetTempPath(), "kaltgastool-j11.ca4");
+            var file = Path.Combine(Path.GetTempPath(), "kaltgastool-autotune.ca4");
             using (var device = new StandIn(values))
             using (var form = Ui.MainWindow(device.Port)) {
                 Ui.Answering(Ui.ChooseFile(file), () => Ui.Click(form, "MnuAutotuneSaveClick"));
@@ -317,7 +317,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J12_AboutShowsTheVersion()
+        public void AboutShowsTheVersion()
         {
             using (var about = new FrmAbout()) {
                 var version = typeof(FrmAbout).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>();
@@ -328,7 +328,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J13_CryoDongleTurnsTheWindowToCryo()
+        public void CryoDongleTurnsTheWindowToCryo()
         {
             using (var device = new StandIn("cryo.txt"))
             using (var form = Ui.MainWindow(device.Port)) {
@@ -346,7 +346,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J14_KgwModeWritesTheSphLimitToTheEeprom()
+        public void KgwModeWritesTheSphLimitToTheEeprom()
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port, "/kgw")) {
@@ -366,7 +366,7 @@ namespace KaltgasTool.Tests
         }
 
         [Fact]
-        public void J15_ClosingLeavesTheDeviceOffInAlarmAndStream()
+        public void ClosingLeavesTheDeviceOffInAlarmAndStream()
         {
             using (var device = new StandIn())
             using (var form = Ui.MainWindow(device.Port)) {
