@@ -291,6 +291,9 @@ namespace KaltgasTool {
             _inputList2.Clear();
             _setpointList.Clear();
             _tickStart = Environment.TickCount;
+            // The new points start at 0 again, so the window goes back to the start.
+            zg1.GraphPane.XAxis.Scale.Min = 0;
+            zg1.GraphPane.XAxis.Scale.Max = MaxPoints * mainTimer.Interval / 1000.0;
             zg1.AxisChange();
             zg1.Invalidate();
         }

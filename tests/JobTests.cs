@@ -219,8 +219,14 @@ namespace KaltgasTool.Tests
                 Ui.Tick(form);
                 Assert.Equal(before + 2, curves[0].Points.Count);
                 Assert.Equal(curves[0].Points.Count, curves[2].Points.Count);
+                // Seven minutes later the window has slid; the erased graph draws again from 0.
+                Ui.Set(form, "_tickStart", Environment.TickCount - 420000);
+                Ui.Tick(form);
                 Ui.Click(form, "Zg1LoescheGrafikContextMenu");
                 Assert.All(curves, c => Assert.Equal(0, c.Points.Count));
+                Ui.Tick(form);
+                var scale = Ui.Get<ZedGraph.ZedGraphControl>(form, "zg1").GraphPane.XAxis.Scale;
+                Assert.InRange(curves[0].Points[0].X, scale.Min, scale.Max);
             }
         }
 
